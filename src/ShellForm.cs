@@ -29,7 +29,7 @@ namespace Pvizo
             try
             {
                 // If the executable's icon can't be read, the window keeps the default icon.
-                this.Icon = System.Drawing.Icon.ExtractAssociatedIcon(Application.ExecutablePath);
+                Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             }
             catch (Exception)
             {
