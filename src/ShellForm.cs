@@ -23,7 +23,7 @@ namespace Pvizo
             BackColor = Color.FromArgb(7, 2, 4);
             view.Dock = DockStyle.Fill;
             // Matches the form color, so no light flash shows before the first page paints.
-            view.DefaultBackgroundColor = Color.FromArgb(7, 2, 4);
+            view.DefaultBackgroundColor = BackColor;
             view.AllowExternalDrop = false;
             Controls.Add(view);
             try
